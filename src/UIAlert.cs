@@ -59,10 +59,10 @@ public class UIAlert : MonoBehaviour
         mCancelLabel = cancellabel;
     }
 
-    public void Alert(string msg, string title, int buttons, CloseHandler closeHandler, string okLabel = "确定", string cancelLabel = "取消", object args = null, bool model = true)
+    public void Alert(string msg, string title, int buttons, CloseHandler closeHandler, string okLabel = null, string cancelLabel = null, object args = null, bool model = true)
     {
-        mOkButtonText.text = okLabel;
-        mCancelButtonText.text = cancelLabel;
+        mOkButtonText.text = okLabel ?? mOKLabel ?? "确定";
+        mCancelButtonText.text = cancelLabel ?? mCancelLabel ?? "取消";
         titleText.text = title;
         contentText.text = msg;
         // Each call replaces the handler and args, so the handler of an alert that is still open

@@ -1,0 +1,7 @@
+/// <summary>
+/// A panel of the game that GUICloseButton can close.
+/// </summary>
+public interface IBaseUI
+{
+    void CloseUI();
+}
