@@ -39,6 +39,7 @@ GUITabBar bar = barObject.AddComponent<GUITabBar>();
 bar.buttonGroups = tabs;
 barObject.SetActive(true);
 tabs[1].OnPointerDown(pointer);
+tabs[1].OnPointerUp(pointer);
 tabs[1].OnPointerClick(pointer);
 Console.WriteLine($"tab {bar.selectedIndex} selected; shown: {string.Join(",", tabs.Where(t => t.contentPanel.activeSelf).Select(t => t.contentPanel.name))}");
 
