@@ -59,9 +59,10 @@ namespace UnityEngine.UI
             // start.
             float lead = directionSign * GetDimension(content.anchoredPosition);
             float viewSize = GetDimension(viewport.sizeDelta);
-            if (mStartIndex + mItems.Count >= totalCount && lead + GetContentSize() < viewSize)
+            float contentSize = GetContentSize();
+            if (mStartIndex + mItems.Count >= totalCount && lead + contentSize < viewSize)
             {
-                lead = viewSize - GetContentSize();
+                lead = viewSize - contentSize;
             }
             if (mStartIndex == 0 && lead > 0)
             {
