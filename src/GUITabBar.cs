@@ -42,10 +42,10 @@ public class GUITabBar : UnityEngine.MonoBehaviour {
             return this.mSelectedIndex;
         }
         set {
-            // An out-of-range value is still stored but leaves the current button selected, so
-            // selectedIndex can read -1 while a tab stays highlighted.
+            // An out-of-range value or a null entry is still stored but leaves the current button
+            // selected, so selectedIndex can read -1 while a tab stays highlighted.
             this.mSelectedIndex = value;
-            if (this.mSelectedIndex >= this.buttonGroups.Count || this.mSelectedIndex < 0) {
+            if (this.mSelectedIndex >= this.buttonGroups.Count || this.mSelectedIndex < 0 || this.buttonGroups[this.mSelectedIndex] == null) {
                 return;
             }
             this.SetSelectedButton(this.buttonGroups[this.mSelectedIndex]);
