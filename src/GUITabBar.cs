@@ -1,18 +1,19 @@
-using System;
+using System.Collections.Generic;
+using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
 /// Keeps one GUITabButton of buttonGroups selected and calls buttonSelectedChange after every
 /// selection, even a click on the tab already selected.
 /// </summary>
-public class GUITabBar : UnityEngine.MonoBehaviour {
+public class GUITabBar : MonoBehaviour {
     public delegate void ButtonSelectedChange();
 
-    public System.Collections.Generic.List<GUITabButton> buttonGroups;
+    public List<GUITabButton> buttonGroups;
 
     private GUITabButton mSelectedButton;
 
-    private GUITabBar.ButtonSelectedChange mButtonSelectedChange;
+    private ButtonSelectedChange mButtonSelectedChange;
 
     private int mSelectedIndex = -1;
 
@@ -22,13 +23,13 @@ public class GUITabBar : UnityEngine.MonoBehaviour {
         for (int i = 0; i < buttonGroups.Count; i++) {
             if (buttonGroups[i] != null) {
                 buttonGroups[i].selected = false;
-                buttonGroups[i].onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnButtonClick));
+                buttonGroups[i].onClick.AddListener(this.OnButtonClick);
             }
         }
         this.selectedIndex = 0;
     }
 
-    public GUITabBar.ButtonSelectedChange buttonSelectedChange {
+    public ButtonSelectedChange buttonSelectedChange {
         get {
             return this.mButtonSelectedChange;
         }
@@ -55,11 +56,9 @@ public class GUITabBar : UnityEngine.MonoBehaviour {
     private void OnButtonClick() {
         // The clicked tab is found through the EventSystem's selected object. If that object is
         // not in buttonGroups, IndexOf gives -1 and the selection stays as it was.
-        UnityEngine.GameObject currentSelectedGameObject = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
+        GameObject currentSelectedGameObject = EventSystem.current.currentSelectedGameObject;
         if (currentSelectedGameObject != null) {
-            GUITabButton component = currentSelectedGameObject.GetComponent<GUITabButton>();
-            int indexOf = this.buttonGroups.IndexOf(component);
-            this.selectedIndex = indexOf;
+            this.selectedIndex = this.buttonGroups.IndexOf(currentSelectedGameObject.GetComponent<GUITabButton>());
         }
     }
 
