@@ -29,8 +29,8 @@ public class UIAlert : MonoBehaviour
 
 	void Awake()
 	{
-        okButton.GetComponent<Button>().onClick.AddListener(new UnityEngine.Events.UnityAction(OnButtonOKClick));
-        cancelButton.GetComponent<Button>().onClick.AddListener(new UnityEngine.Events.UnityAction(OnButtonCancelClick));
+        okButton.GetComponent<Button>().onClick.AddListener(OnButtonOKClick);
+        cancelButton.GetComponent<Button>().onClick.AddListener(OnButtonCancelClick);
         mOkButtonText = okButton.GetComponentInChildren<Text>();
         mCancelButtonText = cancelButton.GetComponentInChildren<Text>();
         // The alert survives scene loads and stays hidden until Alert shows it.
@@ -98,8 +98,7 @@ public class UIAlert : MonoBehaviour
         // Scales from zero to full size in 0.15 s. OutBack with overshoot 1.5 pops slightly past
         // full size before settling.
         gameObject.transform.localScale = new Vector3(0, 0, 0);
-        Tweener t = gameObject.transform.DOScale(new Vector3(1, 1, 1), 0.15f);
-        t.SetEase(Ease.OutBack, 1.5f);
+        gameObject.transform.DOScale(new Vector3(1, 1, 1), 0.15f).SetEase(Ease.OutBack, 1.5f);
     }
 
     protected void OnAlertClose(int buttonFlag)
