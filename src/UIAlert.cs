@@ -24,7 +24,7 @@ public class UIAlert : MonoBehaviour
     protected string mOKLabel;
     protected string mCancelLabel;
     protected CloseHandler mCloseHandler;
-    protected object margs;
+    protected object mArgs;
     protected int mButtons = OK | CANCEL;
 
 	void Awake()
@@ -68,7 +68,7 @@ public class UIAlert : MonoBehaviour
         // Each call replaces the handler and args, so the handler of an alert that is still open
         // is never called.
         mCloseHandler = closeHandler;
-        margs = args;
+        mArgs = args;
         mButtons = buttons;
         mModel = model;
         modelImage.enabled = model;
@@ -108,7 +108,7 @@ public class UIAlert : MonoBehaviour
         GameUtility.SetActiveSelf(gameObject, false);
         if(mCloseHandler!=null)
         {
-            mCloseHandler(buttonFlag,margs);
+            mCloseHandler(buttonFlag,mArgs);
         }
     }
 
