@@ -10,10 +10,6 @@ namespace UnityEngine.UI
     [AddComponentMenu("GUI/HorizontalDataGrid")]
     public class GUIHorizontalDataGrid : DataGrid
     {
-        public GUIHorizontalDataGrid()
-        {
-        }
-
         /// <summary>
         /// Spacing is included so that adding or removing an item shifts the content by the item
         /// plus its gap.

@@ -10,10 +10,6 @@ namespace UnityEngine.UI
     [AddComponentMenu("GUI/VerticalDataGrid")]
     public class GUIVerticalDataGrid : DataGrid
     {
-        public GUIVerticalDataGrid()
-        {
-        }
-
         protected override float GetSize(RectTransform item)
         {
             return LayoutUtility.GetPreferredHeight(item) + contentSpacing;
